@@ -128,8 +128,10 @@ public class GameTests
     public void PlaySpawnsEveryKindScrollsThemIntoTheDeactivatorAndRampsThePace()
     {
         StartGame();
-        string[] kinds = { "garbage", "biomaterial", "rocket" };
-        Assert.All(kinds, kind => Next(kind));
+        foreach (string kind in new[] { "garbage", "biomaterial", "rocket" })
+        {
+            Next(kind);
+        }
         GameObject garbage = Next("garbage");
         WaitFor(() => !garbage.activeSelf);
         Assert.True(garbage.transform.position.x < -10);
@@ -298,6 +300,7 @@ public class GameTests
         rocket.transform.position = new Vector3(rocket.transform.position.x, -3, 0);
         WaitFor(() => rocket.GetComponent<ObjectSpawned>().inLightFlag);
         Play("click AttractButton");
+        Assert.True(rocket.GetComponent<ObjectSpawned>().isAttracted);
         float x = rocket.transform.position.x;
         Play("wait 1");
         Assert.Equal(-3, rocket.transform.position.y, 3);
