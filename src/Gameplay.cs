@@ -215,8 +215,8 @@ public class Gameplay : MonoBehaviour
                 randomPoint -= probs[i];
             }
         }
-        // Returned when the weights sum to zero or are empty, or on a float edge at the end of the
-        // range.
-        return -1;
+        // Reached when Random.value is exactly 1 (its range is inclusive) or the weights sum to zero:
+        // the last type is picked.
+        return probs.Length - 1;
     }
 }

@@ -43,7 +43,7 @@ public class ObjectSpawned : MonoBehaviour
                     if (Time.timeSinceLevelLoad > timeRevert)
                     {
                         Revert();
-                        timeRevert += UnityEngine.Random.Range(0.5f, 1.2f);
+                        timeRevert = Time.timeSinceLevelLoad + UnityEngine.Random.Range(0.5f, 1.2f);
                     }
 
                     if (rightDirection)

@@ -35,9 +35,9 @@ public class OffsetScroller : MonoBehaviour
         {
             SelectScrollSpeed();
 
-            // The offset is time times speed wrapped to 0 to 1; City scrolls at 1/20 and Tree at
-            // 1/4 of the speed.
-            x = Mathf.Repeat(Time.timeSinceLevelLoad * scrollSpeed, 1);
+            // The offset advances by frame time times speed, wrapped to 0 to 1; City scrolls at 1/20
+            // and Tree at 1/4 of the speed.
+            x = Mathf.Repeat(x + Time.deltaTime * scrollSpeed, 1);
             savedOffset = GetComponent<Renderer>().sharedMaterial.GetTextureOffset("_MainTex");
             Vector2 offset = new Vector2(x, savedOffset.y);
             GetComponent<Renderer>().sharedMaterial.SetTextureOffset("_MainTex", offset);

@@ -10,7 +10,9 @@ public class PauseMenuLoader : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // deltaTime is 0 in a frame that began paused, so the Escape that ResumeButtonLoader takes
+        // does not pause again, whichever Update runs first.
+        if (Input.GetKeyDown(KeyCode.Escape) && Time.deltaTime != 0)
         {
             OnMouseDown();
         }
