@@ -15,6 +15,6 @@ public class ScoreCounter : MonoBehaviour
 
     void Update()
     {
-        score.text = "Score:" + Mathf.Floor((float)GameObject.Find("Gameplay").GetComponent<Gameplay>().score).ToString();
+        score.text = "Score:" + Mathf.Floor(GameObject.Find("Gameplay").GetComponent<Gameplay>().score).ToString();
     }
 }
