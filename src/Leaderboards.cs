@@ -60,7 +60,7 @@ public class Leaderboards : MonoBehaviour
     private void ReportAndShowLB()
     {
         Social.ReportScore(
-                (long)PlayerPrefs.GetFloat("TopScore"), "LEADERBOARD_ID_PLACEHOLDER", (bool success1) =>
+                (long)PlayerPrefs.GetFloat("TopScore"), "LEADERBOARD_ID_PLACEHOLDER", (bool success) =>
                  {
                      Debug.Log("record");
                  }
